@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class startgame : MonoBehaviour
+{
+	public GameObject game;
+	public GameObject music;
+
+	public virtual void Awake()
+	{
+		// Creates the persistent game and music objects only if absent, so revisiting the menu
+		// makes no duplicates.
+		if ((GameObject.FindWithTag("game") == null))
+		{
+			Instantiate(game, new Vector3(0, 0, 0), Quaternion.identity);
+		}
+		if ((GameObject.FindWithTag("music") == null))
+		{
+			Instantiate(music, new Vector3(0, 0, 0), Quaternion.identity);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
