@@ -60,7 +60,7 @@ public class GolfGameManager : MonoBehaviour
     {
         Start();
     }
-    void SetupBall()
+    public void SetupBall()
     {
         gameObject.SendMessage("SetBallSkin");
     }
@@ -72,7 +72,7 @@ public class GolfGameManager : MonoBehaviour
             Cleared();
         }
     }
-    void HitBall()
+    public void HitBall()
     {
         noOfHits++;
         shotsLeft = maxHits - noOfHits;
@@ -117,7 +117,7 @@ public class GolfGameManager : MonoBehaviour
             gameObject.SendMessage("AddMenuCleared");
         }
     }
-    void GameOver()
+    public void GameOver()
     {
         EndGame();
         gameObject.SendMessage("AddMenuGameOver");

@@ -18,7 +18,7 @@ public class arrow : MonoBehaviour
 	{
 		// The arrow shows only while the ball is fully at rest, play is on and the ball is not in
 		// the hole; mode 1 ignores the shot limit.
-		if(GolfGameManager.playing && ballControl.speedX == 0 && ballControl.speedY == 0 && ballControl.speedZ == 0 && !game.isInHole)
+		if(GolfGameManager.playing && ballControl.speedX == 0 && ballControl.speedY == 0 && ballControl.speedZ == 0 && !GolfGameManager.isInHole)
 		{
 			if(GolfGameManager.shotsLeft > 0 || gameMode == 1)
 				m_renderer.material = matArrow;

@@ -100,7 +100,7 @@ public class ballControl : MonoBehaviour
 			}
 			// This second path serves testhole's own game menu, and its cancel sets power to 0
 			// rather than 1.
-			if(!testhole.isInHole && testhole.menu == testhole.gameMenu)
+			if(!GolfGameManager.isInHole && testhole.menu == testhole.gameMenu)
 			{
 				if(clicked)
 				{

@@ -67,27 +67,27 @@ public class game : MonoBehaviour
 				Cursor.lockState = CursorLockMode.None;
 				Cursor.visible = true;
 				menu = mainMenu;
-				isInHole = false;
+				GolfGameManager.isInHole = false;
 				curentHole = 1;
-				noOfHits = 0;
+				GolfGameManager.noOfHits = 0;
 				holeTotalScore = 0;
 				totalGameScore = 0;
 			}
 		}
 		if(menu == gameMenu)
 		{
-			if(isInHole == false)
+			if(GolfGameManager.isInHole == false)
 			{
 				// Arrays are indexed from 1 by hole number, so holes, holesHits and holesTotal
 				// need at least noOfHoles+1 entries.
 				GUI.DrawTexture(new Rect(0,768 - parHits.height,parHits.width,parHits.height),parHits);
 				GUI.DrawTexture(new Rect(1024 - holeTotal.width,768 - holeTotal.height,holeTotal.width,holeTotal.height),holeTotal);
 				GUI.Label(new Rect(85,700,40,30),string.Empty + holes[curentHole],"score");
-				GUI.Label(new Rect(85,731,40,30),string.Empty + noOfHits,"score");
+				GUI.Label(new Rect(85,731,40,30),string.Empty + GolfGameManager.noOfHits,"score");
 				GUI.Label(new Rect(898,700,40,30),string.Empty + curentHole,"score");
 				GUI.Label(new Rect(898,731,40,30),string.Empty + holeTotalScore,"score");
 			}
-			else if(isInHole == canLoad && menu == gameMenu)
+			else if(GolfGameManager.isInHole == canLoad && menu == gameMenu)
 			{
 				// The total is rebuilt each GUI pass from per-hole totals, summing holes 1 through
 				// curentHole.
@@ -164,9 +164,9 @@ public class game : MonoBehaviour
 						Cursor.lockState = CursorLockMode.None;
 						Cursor.visible = true;
 						menu = mainMenu;
-						isInHole = false;
+						GolfGameManager.isInHole = false;
 						curentHole = 1;
-						noOfHits = 0;
+						GolfGameManager.noOfHits = 0;
 						holeTotalScore = 0;
 						totalGameScore = 0;
 					}
@@ -179,8 +179,8 @@ public class game : MonoBehaviour
 						Cursor.lockState = CursorLockMode.Locked;
 						Cursor.visible = false;
 						Application.LoadLevel(curentHole);
-						isInHole = false;
-						noOfHits = 0;
+						GolfGameManager.isInHole = false;
+						GolfGameManager.noOfHits = 0;
 						holeTotalScore = 0;
 					}
 				}
@@ -198,13 +198,13 @@ public class game : MonoBehaviour
 	{
 		bool canLoad = true;
 		//If hits > hole then there are extra hits
-		holeTotalScore = noOfHits - holes[curentHole];
+		holeTotalScore = GolfGameManager.noOfHits - holes[curentHole];
 		// Per-hole results are recorded only while the ball is in the hole, freezing them for the
 		// scorecard.
-		if(isInHole == canLoad)
+		if(GolfGameManager.isInHole == canLoad)
 		{
 			holesTotal[curentHole] = holeTotalScore;
-			holesHits[curentHole] = noOfHits;
+			holesHits[curentHole] = GolfGameManager.noOfHits;
 		}
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
