@@ -10,13 +10,40 @@ public class MenuManager : MonoBehaviour
 	// 0 none, 1 in-game, 2 cleared, 3 game over, 4 the editor's cleared menu.
 	public int menu;
 	
-	public virtual void AddMenuIngame () { menu = 1; }
-	public virtual void RemoveMenuIngame () { menu = 0; }
-	public virtual void AddMenuCleared () { menu = 2; }
-	public virtual void AddMenuGameOver () { menu = 3; }
-	public virtual void SetShotsLeft ( int shots ) { shotsLeft = shots; }
-	public virtual void SetMaxShots ( int shots ) { maxShots = shots; }
-	public virtual void SetUsedShots ( int shots ) { usedShots = shots; }
+	public virtual void AddMenuIngame ()
+	{
+		menu = 1;
+	}
+	
+	public virtual void RemoveMenuIngame ()
+	{
+		menu = 0;
+	}
+	
+	public virtual void AddMenuCleared ()
+	{
+		menu = 2;
+	}
+	
+	public virtual void AddMenuGameOver ()
+	{
+		menu = 3;
+	}
+	
+	public virtual void SetShotsLeft ( int shots )
+	{
+		shotsLeft = shots;
+	}
+	
+	public virtual void SetMaxShots ( int shots )
+	{
+		maxShots = shots;
+	}
+	
+	public virtual void SetUsedShots ( int shots )
+	{
+		usedShots = shots;
+	}
 	
 	public virtual void ClearedEditor ( int hits )
 	{
