@@ -214,7 +214,7 @@ public class GameTests
 	[Fact]
 	public void TestHoleShootsPastTheBudgetAndItsCancelZeroesPower()
 	{
-		Play("LevelEditor", threeShots.SkipLast(1).Append("wait 1.5").Append("shoot 0").ToArray());
+		Play("LevelEditor", "shoot 0", "wait 1.5", "shoot 0", "wait 1.5", "shoot 0", "wait 1.5", "shoot 0");
 		Assert.Equal(4, GolfGameManager.noOfHits);
 		Do("wait 1.5", "cancel");
 		Assert.Equal(0, ballControl.hitPower);
