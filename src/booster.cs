@@ -11,9 +11,7 @@ public class booster : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay ( Collider col )
 	{
-		Vector3 direction;
-		direction = new Vector3();
-		direction = transform.forward;
+		Vector3 direction = transform.forward;
 		((col.GetComponent(typeof(Rigidbody))) as Rigidbody).AddForce(direction.normalized * boosterPower,ForceMode.Acceleration);
 	}
 	

@@ -10,9 +10,7 @@ public class jumper : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter ( Collider col )
 	{
-		Vector3 direction;
-		direction = new Vector3();
-		direction = new Vector3(0,1,0);
+		Vector3 direction = new Vector3(0,1,0);
 		((col.GetComponent(typeof(Rigidbody))) as Rigidbody).AddForce(direction * jumpPower,ForceMode.Impulse);
 	}
 	

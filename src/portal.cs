@@ -8,21 +8,15 @@ public class portal : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider col)
 	{
-		Rigidbody rb = null;
-		rb = (Rigidbody) col.GetComponent(typeof(Rigidbody));
+		Rigidbody rb = (Rigidbody) col.GetComponent(typeof(Rigidbody));
 		// An exit is picked at random among all tagged exits; with none, the ball passes through
 		// unaffected.
 		GameObject[] gos = GameObject.FindGameObjectsWithTag("portalexit");
 		if ((gos.Length > 0))
 		{
-			int ranINT;
-			Vector3 position;
-			Vector3 forward;
-			position = new Vector3();
-			forward = new Vector3();
-			ranINT = UnityEngine.Random.Range(0, gos.Length);
-			position = gos[ranINT].transform.position;
-			forward = gos[ranINT].transform.forward;
+			int exitIndex = UnityEngine.Random.Range(0, gos.Length);
+			Vector3 position = gos[exitIndex].transform.position;
+			Vector3 forward = gos[exitIndex].transform.forward;
 			// Velocity is cleared first so the exit launch is independent of entry speed; the ball
 			// appears 0.2 above the exit.
 			rb.velocity = new Vector3(0, 0, 0);

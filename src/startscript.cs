@@ -12,10 +12,8 @@ public class startscript : MonoBehaviour
 	/// </summary>
 	public virtual void Start ()
 	{
-		GameObject ballObject;
-		ballObject = ((GameObject) UnityEngine.Object.Instantiate(ball,(transform.position),(transform.rotation)));
-		GameObject camObject;
-		camObject = ((GameObject) UnityEngine.Object.Instantiate(camControl,(transform.position),(transform.rotation)));
+		Instantiate(ball,transform.position,transform.rotation);
+		Instantiate(camControl,transform.position,transform.rotation);
 	}
 	
 	public virtual void Main ()

@@ -16,10 +16,9 @@ public class zone : MonoBehaviour
     /// </summary>
     void OnTriggerStay(Collider col)
     {
-        var windDir = default(Vector3);
         // Direction comes from the indicator's facing, which still works after Start hides its
         // renderer.
-        windDir = this.windIndicator.transform.forward;
+        Vector3 windDir = this.windIndicator.transform.forward;
         ((Rigidbody) col.GetComponent(typeof(Rigidbody))).AddForce((windDir * this.windPower), ForceMode.Force);
     }
 }
