@@ -40,7 +40,6 @@ public class game : MonoBehaviour
 	
 	public virtual void OnGUI ()
 	{
-		bool canLoad = true;
 		GUI.skin = minigolfSkin;
 		// The GUI is laid out for a normalSW by normalSH design size and scaled to the screen.
 		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / normalSW,Screen.height / normalSH,1));
@@ -87,7 +86,7 @@ public class game : MonoBehaviour
 				GUI.Label(new Rect(898,700,40,30),string.Empty + curentHole,"score");
 				GUI.Label(new Rect(898,731,40,30),string.Empty + holeTotalScore,"score");
 			}
-			else if(GolfGameManager.isInHole == canLoad && menu == gameMenu)
+			else if(GolfGameManager.isInHole && menu == gameMenu)
 			{
 				// The total is rebuilt each GUI pass from per-hole totals, summing holes 1 through
 				// curentHole.
@@ -196,12 +195,11 @@ public class game : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool canLoad = true;
 		//If hits > hole then there are extra hits
 		holeTotalScore = GolfGameManager.noOfHits - holes[curentHole];
 		// Per-hole results are recorded only while the ball is in the hole, freezing them for the
 		// scorecard.
-		if(GolfGameManager.isInHole == canLoad)
+		if(GolfGameManager.isInHole)
 		{
 			holesTotal[curentHole] = holeTotalScore;
 			holesHits[curentHole] = GolfGameManager.noOfHits;
