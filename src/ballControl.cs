@@ -127,7 +127,7 @@ public class ballControl : MonoBehaviour
 					counter = 0;
 					transform.position = hitPosition;
 					m_audio.PlayOneShot(ahhhhSound);
-					m_rigidbody.velocity = new Vector3(0, 0, 0);
+					m_rigidbody.velocity = Vector3.zero;
 				}
 				else
 				{
@@ -142,7 +142,7 @@ public class ballControl : MonoBehaviour
 		{
 			transform.position = hitPosition;
 			m_audio.PlayOneShot(ahhhhSound);
-			m_rigidbody.velocity = new Vector3(0, 0, 0);
+			m_rigidbody.velocity = Vector3.zero;
 			counter = 0;
 			outOfCourse = false;
 			gameObject.SendMessage("BallHasFallen");
@@ -204,7 +204,7 @@ public class ballControl : MonoBehaviour
 			{
 				transform.position = hitPosition;
 				m_audio.PlayOneShot(ahhhhSound);
-				m_rigidbody.velocity = new Vector3(0, 0, 0);
+				m_rigidbody.velocity = Vector3.zero;
 			}
 			else
 			{

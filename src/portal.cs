@@ -19,7 +19,7 @@ public class portal : MonoBehaviour
 			Vector3 forward = gos[exitIndex].transform.forward;
 			// Velocity is cleared first so the exit launch is independent of entry speed; the ball
 			// appears 0.2 above the exit.
-			rb.velocity = new Vector3(0, 0, 0);
+			rb.velocity = Vector3.zero;
 			col.transform.position = (position + new Vector3(0, 0.2f, 0));
 			rb.AddForce(((forward * this.portalSpeed)), ForceMode.Impulse);
 		}
