@@ -104,9 +104,8 @@ public class GolfGameManager : MonoBehaviour
         else
         {
             EndGame();
-		string lvlKey;
-		// Mode 0 stores progress under "level", any other mode under "level2".
-		lvlKey = (gameMode == 0 ? "level" : "level2");
+            // Mode 0 stores progress under "level", any other mode under "level2".
+            string lvlKey = (gameMode == 0 ? "level" : "level2");
             // Only raises the stored level, so replaying an earlier level keeps the highest one
             // cleared.
             if (PlayerPrefs.GetInt(lvlKey) < Application.loadedLevel)
