@@ -71,7 +71,7 @@ public class camPivot : MonoBehaviour
 			transform.position = new Vector3(ballObject.transform.position.x,ballObject.transform.position.y,ballObject.transform.position.z);
 			transform.Rotate(0,deltaMouseX,0);	
 		}
-		var hit = new RaycastHit();
+		RaycastHit hit;
 		// Over terrain the shadow also draws on layer 10; elsewhere layer 10 is excluded.
 		if(Physics.Raycast(transform.position,new Vector3(0,-1,0),out hit))
 		{

@@ -11,12 +11,12 @@ public class portal : MonoBehaviour
 		Rigidbody rb = (Rigidbody) col.GetComponent(typeof(Rigidbody));
 		// An exit is picked at random among all tagged exits; with none, the ball passes through
 		// unaffected.
-		GameObject[] gos = GameObject.FindGameObjectsWithTag("portalexit");
-		if ((gos.Length > 0))
+		GameObject[] exits = GameObject.FindGameObjectsWithTag("portalexit");
+		if ((exits.Length > 0))
 		{
-			int exitIndex = UnityEngine.Random.Range(0, gos.Length);
-			Vector3 position = gos[exitIndex].transform.position;
-			Vector3 forward = gos[exitIndex].transform.forward;
+			int exitIndex = UnityEngine.Random.Range(0, exits.Length);
+			Vector3 position = exits[exitIndex].transform.position;
+			Vector3 forward = exits[exitIndex].transform.forward;
 			// Velocity is cleared first so the exit launch is independent of entry speed; the ball
 			// appears 0.2 above the exit.
 			rb.velocity = Vector3.zero;
